@@ -176,6 +176,10 @@ public class Car : MonoBehaviour
 	{
 		engineSound.volume = 0.3f + ((accelerate / maxTorque) / 2);
 		engineSound.pitch = 1 + (accelerate / (maxTorque/2));
+		if (accelerate > 0)
+		{
+			audioController.DrivingForward();
+		}
 	}
 
 	//Prevent going backwards
