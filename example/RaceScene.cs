@@ -74,6 +74,8 @@ public static class RaceScene
 		car.engineSound.clip = Clip("Engine loop", 2);
 		car.engineSound.Play();
 		carObject.AddComponent<AddForce>();
+		//A car tilted too far turns back upright
+		car.from = car.to = Make("Upright", "Untagged").transform;
 
 		GameObject accelerationBar = Make("Acceleration", "Untagged");
 		car.slider = accelerationBar.AddComponent<Slider>();

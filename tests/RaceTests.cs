@@ -75,6 +75,9 @@ public class RaceTests
 		Engine.Frame();
 		Assert.Equal((0f, 0f), (car.transform.position.x, car.transform.rotation.y));
 		Assert.False(car.touching);
+		car.transform.rotation = Quaternion.Euler(40, 0, 0);
+		Engine.Frame();
+		Assert.Equal(Quaternion.identity, car.transform.rotation);
 		Run(1);
 		car.rb.velocity = new Vector3(0, 0, -5);
 		Run(0.1f);

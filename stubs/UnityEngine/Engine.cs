@@ -171,6 +171,13 @@ namespace UnityEngine
 		{
 			return t - (float)System.Math.Floor(t / length) * length;
 		}
+
+		//The shortest turn from current to target, in -180..180 degrees
+		public static float DeltaAngle(float current, float target)
+		{
+			float delta = Repeat(target - current, 360);
+			return delta > 180 ? delta - 360 : delta;
+		}
 	}
 
 	//Draws nothing: there is no editor view

@@ -147,6 +147,24 @@ namespace UnityEngine
 			set { localPosition = parent ? value - parent.position : value; }
 		}
 
+		//Degrees in 0..360 about x, y and z, in the order that Quaternion.Euler turns
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				Quaternion q = rotation;
+				double x = System.Math.Asin(System.Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1));
+				double y = System.Math.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y));
+				double z = System.Math.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z));
+				return new Vector3(Degrees(x), Degrees(y), Degrees(z));
+			}
+		}
+
+		static float Degrees(double radians)
+		{
+			return Mathf.Repeat((float)(radians * 180 / System.Math.PI), 360);
+		}
+
 		public void Rotate(float xAngle, float yAngle, float zAngle)
 		{
 			rotation = rotation * Quaternion.Euler(xAngle, yAngle, zAngle);

@@ -144,7 +144,7 @@ public class Car : MonoBehaviour
 	public void AntiFlip()
 	{
 		//Slerp car
-		if (mytransform.rotation.x >= 30)
+		if (Mathf.DeltaAngle(0, mytransform.eulerAngles.x) >= 30)
 		{
 			transform.rotation = Quaternion.Slerp (from.rotation, to.rotation, (Time.time * slerpSpeed));
 		}
