@@ -89,10 +89,10 @@ public class Car : MonoBehaviour
 		//Rotating tires and positioning them
 		for(int i = 0; i < 4; i++)
   		{
-    		Quaternion temp;
-    		Vector3 temp2;
-    		wheelColliders[i].GetWorldPose(out temp2, out temp);
-    		wheels[i].position = temp2;
+    		Quaternion rotation;
+    		Vector3 position;
+    		wheelColliders[i].GetWorldPose(out position, out rotation);
+    		wheels[i].position = position;
     		wheels[i].Rotate(0,0,wheelColliders[i].rpm*6*Time.deltaTime);
   		}
 	}
